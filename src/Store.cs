@@ -23,7 +23,9 @@ public class Store : MonoBehaviour {
 
 	void SetServerValues()
 	{
-
+		for (int i = 0; i < goldPrices.Length; i++) {
+			goldPrices [i].text = PriceVales [i].ToString ();
+		}
 	}
 
 	// Update is called once per frame
