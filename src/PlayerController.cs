@@ -30,7 +30,8 @@ public class PlayerController : MonoBehaviour {
 	bool isParkingStart;
 	/// <summary>
 	/// Movementchk and Movementchk2 both walk the first customer and Movementchk3 walks the second;
-	/// Update checks them in that order, so only one customer moves per frame.
+	/// Update checks the first two in that order and Movementchk3 on its own, so both customers can
+	/// walk off together.
 	/// </summary>
 	bool Movementchk, Movementchk2,Movementchk3;
 
@@ -121,8 +122,6 @@ public class PlayerController : MonoBehaviour {
 				Invoke ("DelayForCustomer_2", 1f);
 				followCounter = 1;
 				target = null;
-				// This flag is cleared only here; unlike the first bar, leaving the ring early
-				// does not clear it, so the bar keeps filling once refilled from zero.
 				isprogressbarstart_2 = false;
 
 
@@ -143,7 +142,8 @@ public class PlayerController : MonoBehaviour {
 
 			customer.transform.Translate (Vector3.forward * Time.deltaTime);
 
-		} else if (Movementchk3 == true) {
+		}
+		if (Movementchk3 == true) {
 
 			customer2.transform.Translate (Vector3.forward * Time.deltaTime);
 		}
@@ -408,12 +408,14 @@ public class PlayerController : MonoBehaviour {
 		{
 			progressbarparent.SetActive (false);
 			progressbarchild.fillAmount = 0;
+			isprogressbarstart = false;
 		}
 		else if (coll.gameObject.name.Equals("YellowRing"))
 		{
 			print ("YellowRing");
 			progressbarparent.SetActive (false);
 			progressbarchild.fillAmount = 0;
+			isprogressbarstart_2 = false;
 		}
 
 		else if (coll.gameObject.name.Equals("YellowRing_Lifter"))
@@ -429,9 +431,6 @@ public class PlayerController : MonoBehaviour {
 			levelManager.currlevel.PaintDoorObj.PlayReverse ();
 
 		}
-		// Runs on leaving any trigger, so the first progress bar stops filling as soon as the car
-		// leaves any collider.
-		isprogressbarstart = false;
 	}
 
 	void OnTriggerStay (Collider coll)
