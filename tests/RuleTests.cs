@@ -33,7 +33,7 @@ public class RuleTests : GameTest
 	[Fact]
 	public void ASecondTapOnTheSplashLoadsNothingMore ()
 	{
-		string output = Run ("load Splash", "click SplashUI SceneChange", "click SplashUI SceneChange", "wait 0.1");
+		string output = Run ("click SplashUI SceneChange", "click SplashUI SceneChange", "wait 0.1");
 		Assert.Single (Regex.Matches (output, "MainMenu loaded"));
 	}
 
