@@ -336,9 +336,9 @@ public class PlayerController : MonoBehaviour {
 			ui_manager.DelayPopUpShow("LevelComplete", 6f);
 			if (CustomerParent != null) 
 			{
-				// Detaches the first carried customer so it stays in place when the car stops at
-				// the end.
-				CustomerParent.transform.GetChild (0).parent = null;
+				// Detaches the carried customers, one or two, so they stay in place when the car
+				// stops at the end.
+				CustomerParent.transform.DetachChildren ();
 				CustomerParent = null;
 			}
 			Invoke ("SoundRemoveDelay", 6f);

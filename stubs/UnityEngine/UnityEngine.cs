@@ -295,6 +295,13 @@ namespace UnityEngine
 			return children [index];
 		}
 
+		public void DetachChildren ()
+		{
+			foreach (var child in children.ToArray ()) {
+				child.parent = null;
+			}
+		}
+
 		public void Translate (Vector3 translation)
 		{
 			position += Turn (translation, yaw);
