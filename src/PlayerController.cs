@@ -385,7 +385,7 @@ public class PlayerController : MonoBehaviour {
 
 		if (coll.gameObject.tag.Equals ("Star")) {
 
-			GameObject p = Instantiate (starParticlesEffect) as GameObject;
+			GameObject p = Instantiate (starParticlesEffect);
 			p.transform.position = coll.gameObject.transform.position;
 
 			// The star collider is a child; its parent is destroyed so the whole star goes.

@@ -20,7 +20,7 @@ public class SplashUI : MonoBehaviour {
 
 		isSceneClicked = false;
 		// Keeps the screen from dimming for the whole session, not only the splash.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 	}
 
