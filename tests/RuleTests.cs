@@ -5,7 +5,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// The rules and branches that the jobs rest on.
+/// The rules and branches that the features rest on.
 /// </summary>
 public class RuleTests : GameTest
 {

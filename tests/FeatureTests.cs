@@ -6,9 +6,9 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// One test for each job of the game, from its start.
+/// One test for each thing the game does, from its start.
 /// </summary>
-public class JobTests : GameTest
+public class FeatureTests : GameTest
 {
 	[Fact]
 	public void SplashTapLoadsTheMainMenu ()
